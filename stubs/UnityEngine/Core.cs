@@ -76,6 +76,15 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
+            // As the inspector's serializer does: public strings, arrays, events and plain
+            // serializable classes are never null.
+            foreach (var f in type.GetFields().Where(f => !f.IsStatic && f.GetValue(c) == null))
+            {
+                var t = f.FieldType;
+                if (t == typeof(string)) f.SetValue(c, "");
+                else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                else if (!typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(t));
+            }
             components.Add(c);
             if (c is MonoBehaviour b) Engine.Added(b);
             return c;

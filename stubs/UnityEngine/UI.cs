@@ -55,6 +55,7 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0>(T0 arg0);
 
     /// <summary>Listeners added while a scene is built count as the scene's persistent ones.</summary>
+    [System.Serializable]
     public class UnityEvent
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
@@ -69,6 +70,7 @@ namespace UnityEngine.Events
         public void Invoke() { foreach (var call in calls.ToArray()) call(); }
     }
 
+    [System.Serializable]
     public class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
