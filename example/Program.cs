@@ -59,7 +59,8 @@ public static class Program
         var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == parts[0] && typeof(Component).IsAssignableFrom(t));
         var component = UnityEngine.Object.FindObjectsOfType(type).Cast<Behaviour>().First(b => b.enabled);
         var method = type.GetMethods().First(m => m.Name == parts[1] && m.GetParameters().Length == (arg == null ? 0 : 1));
-        method.Invoke(component, arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) });
+        try { method.Invoke(component, arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) }); }
+        catch (System.Reflection.TargetInvocationException e) { Engine.Print("Exception: " + e.InnerException); }
     }
 
     /// <summary>Presses the piece where it lies and drags it to the screen point over ten frames.</summary>

@@ -204,8 +204,8 @@ public class Main_Menu : MonoBehaviour
         {
             ConsoliAds.Instance.ShowInterstitial(1);
         }
-        panel.GetComponentInChildren<TweenPosition>(false).ResetToBeginning();
-        panel.GetComponentInChildren<TweenPosition>(false).PlayForward();
+        panel.GetComponentInChildren<TweenPosition>(true).ResetToBeginning();
+        panel.GetComponentInChildren<TweenPosition>(true).PlayForward();
         panel.SetActive(!panel.activeSelf);
     }
     public void No()
