@@ -119,6 +119,7 @@ public static class Scenes
         Button("RateButton", canvas, -200, -200, "Rate");
         Button("SettingsButton", canvas, 200, -200, "Settings");
         menu.removeAdBtn = Button("RemoveAdsButton", canvas, 500, 300, "RemoveAds").gameObject;
+        menu.removeAdBtn.AddComponent<MyIAP>();
         menu.panel = Panel("QuitPanel", canvas, "Do you want to quit?");
         menu.RateUsPanel = Panel("RateUsPanel", canvas, "Rate us");
         menu.NotePenal = Panel("NotePanel", canvas, "Note: ask a grown-up before buying anything.");

@@ -236,7 +236,22 @@ public class Manager : MonoBehaviour
 
     public void WatchVideoToResume()
     {
+        if (ConsoliAds.Instance.IsRewardedVideoAvailable(0))
+        {
+            // The handler unsubscribes itself, so one watched video resumes the level once.
+            ConsoliAds.onRewardedVideoAdCompletedEvent += ResumeAfterVideo;
+            ConsoliAds.Instance.ShowRewardedVideo(0);
+        }
+        else
+        {
+            showVidNotPanel();
+        }
+    }
 
+    public void ResumeAfterVideo()
+    {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= ResumeAfterVideo;
+        ResumeLevel();
     }
     public void ResumeLevel()
     {

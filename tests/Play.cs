@@ -29,6 +29,15 @@ public abstract class Play : IDisposable
         Engine.Frame();
     }
 
+    /// <summary>Starts SchoolSceneDay on that level, as the level selection does, and plays through the bus cutscene.</summary>
+    protected static void Level(int level, params (string key, int value)[] prefs)
+    {
+        Global.Level = level;
+        Time.timeScale = 1;
+        Start(3, prefs);
+        Do("wait 33");
+    }
+
     protected static void Do(params string[] commands) { foreach (var c in commands) Program.Run(c); }
     protected static GameObject Find(string name) { return GameObject.Find(name); }
     protected static bool Shown(string name) { return GameObject.Find(name) != null; }

@@ -38,7 +38,7 @@ namespace UnityEngine
         /// <summary>Everything back to a fresh start: no objects, prefs in memory, time at 0.</summary>
         public static void Reset()
         {
-            foreach (var o in objects) o.destroyed = true;
+            foreach (var c in objects.SelectMany(o => o.components.Append<Object>(o))) c.destroyed = true;
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); later.Clear(); touching.Clear(); keys.Clear();
             Printed.Clear();
             PlayerPrefs.Open(null);
@@ -157,16 +157,6 @@ namespace UnityEngine
         {
             Time.Advance(Step);
             GUI.labels.Clear();
-            for (bool more = true; more;)
-            {
-                more = false;
-                foreach (var b in behaviours.ToArray())
-                    if (!b.started && b.awoken && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)
-                    {
-                        b.started = more = true;
-                        Call(b, "Start");
-                    }
-            }
             Send("FixedUpdate");
             Triggers();
             Send("Update");
@@ -198,8 +188,19 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Start runs once, before the first of a behaviour's frame messages.</summary>
         static void Send(string message)
         {
+            for (bool more = true; more;)
+            {
+                more = false;
+                foreach (var b in behaviours.ToArray())
+                    if (!b.started && b.awoken && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)
+                    {
+                        b.started = more = true;
+                        Call(b, "Start");
+                    }
+            }
             foreach (var b in behaviours.ToArray())
                 if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, message);
         }
