@@ -315,7 +315,7 @@ public static class Scenes
                 break;
             case 2:
                 var playground = Spot(level, "Playground", -10, 10, "Go To The Playground.", 2);
-                level.ProgressingPositions = new[] { playground, Spot(level, "SportsHall", -20, -10, "Go To The Sports Hall.", 7) };
+                level.ProgressingPositions = new[] { Spot(level, "SportsHall", -20, -10, "Go To The Sports Hall.", 7), playground };
                 var game = FreezeTag(go, ui);
                 playground.OnReaching_Triger.AddListener(game.CallStartGame);
                 game.startingPosition = playground;
@@ -323,14 +323,14 @@ public static class Scenes
                 level.SportHallPlay.gameObject.AddComponent<BoxCollider>().size = new Vector3(10, 4, 10);
                 break;
             case 3:
-                level.ProgressingPositions = new[] { Spot(level, "PuzzleDesk", 10, -10, "Sit And Solve The Puzzle.", 3, true), Spot(level, "TeacherDesk", 20, 0, "Get Your Assignment From The Teacher.", 5) };
+                level.ProgressingPositions = new[] { Spot(level, "TeacherDesk", 20, 0, "Get Your Assignment From The Teacher.", 5), Spot(level, "PuzzleDesk", 10, -10, "Sit And Solve The Puzzle.", 3, true) };
                 level.puzzle = Puzzle(go, ui);
                 var assignment = Make("Assignment", go, 20, 0, 0);
                 assignment.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
                 level.assignment = assignment.AddComponent<GiveAssignment>();
                 break;
             case 4:
-                level.ProgressingPositions = new[] { Spot(level, "LunchTable", -10, -10, "Sit At The Lunch Table.", 4, true), Spot(level, "BagSpot", 0, -20, "Pick Up Your Bag.", 6) };
+                level.ProgressingPositions = new[] { Spot(level, "BagSpot", 0, -20, "Pick Up Your Bag.", 6), Spot(level, "LunchTable", -10, -10, "Sit At The Lunch Table.", 4, true) };
                 level.lunch = Lunch(go);
                 var bag = Make("Bag", go, 0, 0, -20);
                 bag.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
