@@ -175,7 +175,7 @@ namespace UnityEngine
         public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.owner == this); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         public Transform parent { get; private set; }
@@ -189,9 +189,7 @@ namespace UnityEngine
             parent = newParent;
             newParent?.children.Add(this);
         }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         public void SetSiblingIndex(int index)
         {
             if (parent == null) return;
@@ -211,7 +209,6 @@ namespace UnityEngine
             set { localPosition = parent == null ? value : Quaternion.Unrotate(parent.eulerAngles, value - parent.position); }
         }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 point) { return position + rotation * point; }
         public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }

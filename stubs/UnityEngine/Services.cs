@@ -24,7 +24,7 @@ namespace UnityEngine
         internal static void Restart() { timeScale = 1; deltaTime = time = unscaledTime = 0; }
     }
 
-    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public static class Application
     {
@@ -83,10 +83,10 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1280, height = 720;
-        public static bool fullScreen;
         public static void SetResolution(int w, int h, bool full)
         {
-            width = w; height = h; fullScreen = full;
+            width = w;
+            height = h;
             Engine.Print("Resolution " + w + "x" + h + (full ? " fullscreen" : ""));
         }
     }
@@ -103,7 +103,7 @@ namespace UnityEngine
         public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f);
     }
 
-    public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+    public enum FullScreenMovieControlMode { CancelOnInput }
 
     public static class Handheld
     {
