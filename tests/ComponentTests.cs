@@ -195,30 +195,47 @@ public class ComponentTests : Play
         Assert.Null(materials[0].GetTexture("_MainTex"));
     }
 
-    [Fact]
-    public void LookCameraAndRotateCamEffectTurnToTheirTargets()
+    static GameObject MainCamera()
     {
-        GameObject sign = null, cam = null;
+        var cam = Obj("Camera", 0, 0, -10);
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        return cam;
+    }
+
+    [Fact]
+    public void LookCameraFacesTheMainCamera()
+    {
+        GameObject sign = null;
+        Engine.Build(() =>
+        {
+            MainCamera();
+            sign = Obj("Sign", 10, 0, 0);
+            sign.AddComponent<LookCamera>();
+        });
+        Engine.Frame();
+        Assert.Equal(-0.7071f, sign.transform.forward.x, 3);
+        Assert.Equal(-0.7071f, sign.transform.forward.z, 3);
+    }
+
+    [Fact]
+    public void RotateCamEffectCirclesItsTargetAndIdlesWithoutOne()
+    {
+        GameObject cam = null;
         RotateCamEffect circle = null;
         Engine.Build(() =>
         {
-            cam = Obj("Camera", 0, 0, -10);
-            cam.tag = "MainCamera";
-            cam.AddComponent<Camera>();
+            cam = MainCamera();
             circle = cam.AddComponent<RotateCamEffect>();
             circle.speed = 2;
-            sign = Obj("Sign");
-            sign.AddComponent<LookCamera>();
         });
         Engine.Run(0.5f);
         Assert.Equal(new Vector3(0, 0, -10), cam.transform.position);
-        Assert.Equal(-1, sign.transform.forward.z, 3);
-        circle.target = sign.transform;
+        circle.target = Obj("Target").transform;
         Engine.Run(1);
         Assert.Equal(2, cam.transform.position.x, 1);
         Assert.Equal(10, Vector3.Distance(cam.transform.position, Vector3.zero), 0);
         Assert.True(Vector3.Distance(cam.transform.position + cam.transform.forward * 10, Vector3.zero) < 0.5f);
-        Assert.True(sign.transform.forward.x > 0.1f);
     }
 
     [Fact]

@@ -136,7 +136,7 @@ public class TaskTests : Play
     }
 
     [Fact]
-    public void PickUpGlowsInRangeAndPickingFinishesTheTaskThenLunchIsEaten()
+    public void PickUpGlowsInRangeAndPickingFinishesTheTask()
     {
         Level(4);
         var bag = Find("Bag");
@@ -150,8 +150,13 @@ public class TaskTests : Play
         Assert.False(Shown("Bag") || Shown("PickButton"));
         Do("wait 0.1");
         Assert.True(Shown("LunchTable"));
+    }
 
-        Do("move Boy -10 0 -10", "wait 3.2");
+    [Fact]
+    public void LunchFliesEachFruitToTheCharacterThenEnds()
+    {
+        Level(4);
+        Do("move Boy 0 0 -20", "call Manager.Pick", "wait 0.1", "move Boy -10 0 -10", "wait 3.2");
         Assert.True(Shown("Fruit") && Shown("LunchBackground"));
         var lunch = Get<Lunch>();
         for (int i = 0; i < 3; i++)
