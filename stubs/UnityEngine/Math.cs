@@ -86,6 +86,5 @@ namespace UnityEngine
     {
         static readonly System.Random source = new System.Random();
         public static int Range(int min, int max) { return min >= max ? min : source.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
     }
 }
