@@ -33,12 +33,15 @@ public static class Program
             case "axis": CnInputManager.SetAxis(w[1], F(w[2])); break;
             case "call": Call(w[1], w.Length > 2 ? w[2] : null); break;
             case "move":
+                if (Shown(w[1]) is not GameObject walker) return;
                 var p = w[2].Split(' ').Select(F).ToArray();
-                GameObject.Find(w[1]).transform.position = new Vector3(p[0], p[1], p[2]);
+                walker.transform.position = new Vector3(p[0], p[1], p[2]);
                 break;
-            case "drag": Drag(GameObject.Find(w[1]).GetComponent<EventTrigger>(), w[2].Split(' ').Select(F).ToArray()); return;
+            case "drag":
+                if (Shown(w[1]) is GameObject piece) Drag(piece.GetComponent<EventTrigger>(), w[2].Split(' ').Select(F).ToArray());
+                return;
             case "type":
-                var go = GameObject.Find(w[1]);
+                if (Shown(w[1]) is not GameObject go) return;
                 var field = go.GetComponent<InputField>();
                 if (field == null) go.GetComponent<Dropdown>().value = int.Parse(w[2]);
                 else
@@ -53,11 +56,32 @@ public static class Program
         Engine.Frame();
     }
 
+    /// <summary>The active object of that name, or null after saying it is not on screen.</summary>
+    static GameObject Shown(string name)
+    {
+        var go = GameObject.Find(name);
+        if (go == null) Engine.Print(name + " is not on screen");
+        return go;
+    }
+
+    /// <summary>Where the scene wires buttons to this method and argument, a tap reaches only one shown and interactable.</summary>
     static void Call(string target, string arg)
     {
+        var tap = arg == null ? target : target + " " + arg;
+        var wired = Scenes.Taps.Where(t => t.button != null && t.tap == tap).ToArray();
+        if (wired.Length > 0 && !wired.Any(t => t.button.gameObject.activeInHierarchy && t.button.interactable))
+        {
+            Engine.Print("The button for " + tap + " is not on screen");
+            return;
+        }
         var parts = target.Split('.');
         var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == parts[0] && typeof(Component).IsAssignableFrom(t));
-        var component = UnityEngine.Object.FindObjectsOfType(type).Cast<Behaviour>().First(b => b.enabled);
+        var component = UnityEngine.Object.FindObjectsOfType(type).Cast<Behaviour>().FirstOrDefault(b => b.enabled);
+        if (component == null)
+        {
+            Engine.Print(parts[0] + " is not on screen");
+            return;
+        }
         var method = type.GetMethods().First(m => m.Name == parts[1] && m.GetParameters().Length == (arg == null ? 0 : 1));
         try { method.Invoke(component, arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) }); }
         catch (System.Reflection.TargetInvocationException e) { Engine.Print("Exception: " + e.InnerException); }

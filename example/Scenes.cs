@@ -1,5 +1,6 @@
 // The four scenes in build order, each made from the project's components with the inspector
 // values their scripts read. Sprites, clips, textures and materials are blank named placeholders.
+using System.Collections.Generic;
 using System.Linq;
 using SWS;
 using UnityEngine;
@@ -9,9 +10,13 @@ using UnityStandardAssets.Characters.ThirdPerson;
 
 public static class Scenes
 {
+    /// <summary>Each built button with the "Type.Method [arg]" its onClick calls.</summary>
+    public static readonly List<(Button button, string tap)> Taps = new List<(Button, string)>();
+
     public static void Register()
     {
         Engine.Scenes.Clear();
+        Taps.Clear();
         Engine.AddScene("Splash", Splash);
         Engine.AddScene("MainMenu", MainMenu);
         Engine.AddScene("LevelSelection", LevelSelection);
@@ -58,10 +63,12 @@ public static class Scenes
         return t;
     }
 
-    static Button Button(string name, GameObject parent, float x = 0, float y = 0, string sprite = null, bool active = true)
+    static Button Button(string name, GameObject parent, float x = 0, float y = 0, string sprite = null, bool active = true, string tap = null)
     {
-        var b = Image(name, parent, x, y, active, sprite);
-        return b.gameObject.AddComponent<Button>();
+        var b = Image(name, parent, x, y, active, sprite).gameObject.AddComponent<Button>();
+        Taps.RemoveAll(t => t.button == null);
+        if (tap != null) Taps.Add((b, tap));
+        return b;
     }
 
     static T Tween<T>(GameObject go, Vector3 from, Vector3 to) where T : UITweener
@@ -115,10 +122,10 @@ public static class Scenes
         menu.volOn = new Sprite("VolumeOn");
         menu.volOff = new Sprite("VolumeOff");
         menu.scaleTweenObjects = new[] { Tween<TweenScale>(Image("Title", canvas, 0, 250, sprite: "Title").gameObject, Vector3.zero, Vector3.one) };
-        menu.positionTweenObjects = new[] { Tween<TweenPosition>(Button("PlayButton", canvas, 0, 0, "Play").gameObject, new Vector3(0, -400, 0), Vector3.zero) };
-        Button("RateButton", canvas, -200, -200, "Rate");
-        Button("SettingsButton", canvas, 200, -200, "Settings");
-        menu.removeAdBtn = Button("RemoveAdsButton", canvas, 500, 300, "RemoveAds").gameObject;
+        menu.positionTweenObjects = new[] { Tween<TweenPosition>(Button("PlayButton", canvas, 0, 0, "Play", tap: "Main_Menu.Play").gameObject, new Vector3(0, -400, 0), Vector3.zero) };
+        Button("RateButton", canvas, -200, -200, "Rate", tap: "Main_Menu.RateUs");
+        Button("SettingsButton", canvas, 200, -200, "Settings", tap: "Main_Menu.Settings");
+        menu.removeAdBtn = Button("RemoveAdsButton", canvas, 500, 300, "RemoveAds", tap: "MyIAP.MyBuyProduct removeads").gameObject;
         menu.removeAdBtn.AddComponent<MyIAP>();
         menu.panel = Panel("QuitPanel", canvas, "Do you want to quit?");
         menu.RateUsPanel = Panel("RateUsPanel", canvas, "Rate us");
@@ -128,7 +135,7 @@ public static class Scenes
         menu.GirlCharacter = Make("GirlPreview", null, 1, 0, 5, false);
         menu.SettingsPanel = Panel("SettingsPanel", canvas, "Settings");
         var box = menu.SettingsPanel.transform.GetChild(0).gameObject;
-        menu.Volume = new[] { Button("VolumeButton", canvas, 500, -300, "VolumeOn"), Button("SettingsVolumeButton", box, 0, 100, "VolumeOn") };
+        menu.Volume = new[] { Button("VolumeButton", canvas, 500, -300, "VolumeOn", tap: "Main_Menu.VolumeOffOn"), Button("SettingsVolumeButton", box, 0, 100, "VolumeOn", tap: "Main_Menu.VolumeOffOn") };
         menu.QDropDown = Ui("QualityDropDown", box, 0, 0).AddComponent<Dropdown>();
         menu.QDropDown.onValueChanged.AddListener(v => menu.QualitySetting());
         menu.QImage = Image("QualityImage", box, 150, 0, sprite: "Low");
@@ -148,20 +155,21 @@ public static class Scenes
         selection.bgm = Clip("SelectionMusic", 20);
         var levels = Ui("LevelsPanel", canvas);
         selection.positionTweenObjects = new[] { Tween<TweenPosition>(levels, new Vector3(0, 600, 0), Vector3.zero) };
-        selection.locks = Enumerable.Range(1, 5).Select(i =>
+        Button("Level1", levels, -400, 0, "Day1", tap: "EnvoirnmentSelection.Level 1");
+        selection.locks = Enumerable.Range(2, 4).Select(i =>
         {
-            var button = Button("Level" + i, levels, -400 + 200 * i - 200, 0, "Day" + i);
+            var button = Button("Level" + i, levels, -400 + 200 * i - 200, 0, "Day" + i, tap: "EnvoirnmentSelection.Level " + i);
             button.interactable = false;
             return Image("Lock" + i, button.gameObject, sprite: "Lock").gameObject;
         }).ToArray();
-        selection.PlayBtn = Button("PlayButton", canvas, 0, -250, "Play", false).gameObject;
+        selection.PlayBtn = Button("PlayButton", canvas, 0, -250, "Play", false, "EnvoirnmentSelection.Play").gameObject;
         selection.loading = Ui("Loading", canvas, active: false);
         selection.lodingBar = Image("LoadingBar", selection.loading);
         selection.lodingBar.fillAmount = 0;
         selection.volOn = new Sprite("VolumeOn");
         selection.volOff = new Sprite("VolumeOff");
-        selection.Volume = Button("VolumeButton", canvas, 500, -300, "VolumeOn");
-        selection.WathBtn = Button("WatchVideoButton", canvas, 500, 300, "Video").gameObject;
+        selection.Volume = Button("VolumeButton", canvas, 500, -300, "VolumeOn", tap: "EnvoirnmentSelection.VolumeOffOn");
+        selection.WathBtn = Button("WatchVideoButton", canvas, 500, 300, "Video", tap: "EnvoirnmentSelection.WatchVideoToUnlockLevel").gameObject;
     }
 
     static void SchoolSceneDay()
@@ -210,11 +218,11 @@ public static class Scenes
 
         var canvas = m.canvas = Canvas("Canvas");
         Text("Dialogue", canvas, "", 0, 300).gameObject.AddComponent<Dialogue>();
-        m.Volume = Button("VolumeButton", canvas, 580, 300, "VolumeOn");
-        Button("PauseButton", canvas, -580, 300, "Pause");
-        Button("ObjectiveButton", canvas, -480, 300, "Objective");
+        m.Volume = Button("VolumeButton", canvas, 580, 300, "VolumeOn", tap: "Manager.VolumeOffOn");
+        Button("PauseButton", canvas, -580, 300, "Pause", tap: "Manager.Pause");
+        Button("ObjectiveButton", canvas, -480, 300, "Objective", tap: "Manager.obj");
         m.ControlsToOff = new[] { Image("Joystick", canvas, -500, -250, sprite: "Joystick").gameObject, Button("JumpButton", canvas, 500, -250, "Jump").gameObject };
-        m.pickButton = Button("PickButton", canvas, 400, -150, "Pick", false).gameObject;
+        m.pickButton = Button("PickButton", canvas, 400, -150, "Pick", false, "Manager.Pick").gameObject;
         m.freezeBtn = Button("FreezeButton", canvas, 400, -50, "Freeze", false).gameObject;
         var good = Make("GoodGame", canvas).AddComponent<GoodGame>();
         good.message = Image("GoodGameMessage", canvas, 0, 100, false, "GoodGame").gameObject;
@@ -222,9 +230,9 @@ public static class Scenes
         Text("O", m.ObjectivePenal, "O").gameObject.AddComponent<ObjectiveTextPrint>();
         m.PausePenal = Panel("PausePanel", canvas, "Paused");
         m.LevelCompletePenal = Panel("LevelCompletePanel", canvas, "Level Complete");
-        m.nextLevelBtn = Button("NextButton", m.LevelCompletePenal, 200, -200, "Next").gameObject;
+        m.nextLevelBtn = Button("NextButton", m.LevelCompletePenal, 200, -200, "Next", tap: "Manager.NextLevel").gameObject;
         m.LevelFailPenal = Panel("LevelFailPanel", canvas, "Level Failed");
-        m.failVidBtns = new[] { Button("FailVideoButton", m.LevelFailPenal, 200, -200, "Video").gameObject };
+        m.failVidBtns = new[] { Button("FailVideoButton", m.LevelFailPenal, 200, -200, "Video", tap: "Manager.WatchVideoToResume").gameObject };
         m.pauseVidBtns = new GameObject[0];
         m.RateUsPenal = Panel("RateUsPanel", canvas, "Rate us");
         m.loading = Panel("Loading", canvas, "Loading...");
@@ -275,7 +283,12 @@ public static class Scenes
         stopBus.OrgPlayerBoy = m.Characters[0];
         stopBus.OrgPlayerGirl = m.Characters[1];
         stopBus.GatesClose = new[] { Make("SchoolGateLeft", cut, -3, 0, 60), Make("SchoolGateRight", cut, 3, 0, 60) }
-            .Select(g => Tween<TweenRotation>(g, Vector3.zero, new Vector3(0, 90, 0))).ToArray();
+            .Select(g =>
+            {
+                var tween = Tween<TweenRotation>(g, Vector3.zero, new Vector3(0, 90, 0));
+                tween.enabled = false;
+                return tween;
+            }).ToArray();
         var bus = Make("Bus", cut);
         bus.tag = "Bus";
         bus.AddComponent<BoxCollider>().size = new Vector3(2.5f, 3, 10);
@@ -357,8 +370,8 @@ public static class Scenes
         quiz.TotalNumQuestion = 3;
         quiz.NumOfHints = 3;
         quiz.hintCountTxt = Text("HintCount", screen, "", 500, 250);
-        quiz.hintBtn = Button("HintButton", screen, 400, 250, "Hint").gameObject;
-        quiz.videoBtn = Button("HintVideoButton", screen, 400, 150, "Video").gameObject;
+        quiz.hintBtn = Button("HintButton", screen, 400, 250, "Hint", tap: "NamePictureQuiz.ShowHint").gameObject;
+        quiz.videoBtn = Button("HintVideoButton", screen, 400, 150, "Video", tap: "NamePictureQuiz.WatchVideoToGetHints").gameObject;
         quiz.AllQuestions = new[] { ("Cat", "Kitten"), ("Dog", "Puppy"), ("Apple", ""), ("Ball", "") }
             .Select(q => new PictureNameQuestion { Pic = new Sprite(q.Item1 + "Picture"), Name = q.Item1, Name1 = q.Item2 }).ToArray();
         quiz.Elements = Enumerable.Range(1, 2).Select(i =>
@@ -413,8 +426,8 @@ public static class Scenes
         puzzle.PuzzleLookToShow = Image("PuzzlePicture", screen, 400, 250, false, "PuzzlePicture").gameObject;
         puzzle.NumOfHints = 2;
         puzzle.hintCountTxt = Text("PuzzleHintCount", screen, "", 550, -250);
-        puzzle.hintBtn = Button("PuzzleHintButton", screen, 450, -250, "Hint").gameObject;
-        puzzle.videoBtn = Button("PuzzleVideoButton", screen, 450, -150, "Video").gameObject;
+        puzzle.hintBtn = Button("PuzzleHintButton", screen, 450, -250, "Hint", tap: "Puzzle.ShowHint").gameObject;
+        puzzle.videoBtn = Button("PuzzleVideoButton", screen, 450, -150, "Video", tap: "Puzzle.WatchVideoToGetHints").gameObject;
         puzzle.BaseElements = new PBaseElement[3];
         puzzle.UperElements = new DragElement[3];
         for (int i = 0; i < 3; i++)

@@ -45,6 +45,7 @@ public class Global : MonoBehaviour
             PlayerPrefs.SetInt("CompletedLevels", compLevels);     
         }
 
+        Cash = PlayerPrefs.GetInt("Cash");
         GPE = 0;
         // Level 0 is not a valid level, so it falls back to 1. Start repeats the same guard.
         if (Level == 0)

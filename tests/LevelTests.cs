@@ -22,6 +22,7 @@ public class LevelTests : Play
         Assert.Equal("VolumeOn", Sprite("VolumeButton"));
         Level(1, ("Quality", 1));
         Assert.True(Shown("Directional Light") && Shown("Girl") && Shown("Level1"));
+        Assert.NotEqual(Color.white, RenderSettings.ambientLight);
     }
 
     [Fact]
@@ -32,6 +33,7 @@ public class LevelTests : Play
         Assert.False(Shown("Canvas") || Shown("Arrow"));
         Do("wait 8.5");
         Assert.Equal(0, Find("Bus").GetComponent<splineMove>().speed);
+        Assert.Equal(0, Find("SchoolGateLeft").transform.localEulerAngles.y);
         Assert.False(Find("BusGate").GetComponent<Animator>().enabled);
         Do("wait 1");
         Assert.True(Find("BusGate").GetComponent<Animator>().enabled && Printed("DoorSound"));
@@ -111,8 +113,8 @@ public class LevelTests : Play
     [Fact]
     public void LevelCompleteSavesProgressAndItsButtonsLeadOn()
     {
+        Start(1, ("Cash", 100));
         Level(2, ("CompletedLevels", 3));
-        Global.Cash = 100;
         Do("call Manager.LevelComplete 0", "wait 0.2");
         Assert.True(Shown("LevelCompletePanel") && Shown("NextButton"));
         Assert.Equal(0, Time.timeScale);

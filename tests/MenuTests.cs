@@ -130,13 +130,16 @@ public class MenuTests : Play
     public void LevelSelectionOpensFinishedLevelsAndPlaysTheChosenOne()
     {
         Start(2, ("CompletedLevels", 2));
-        Assert.False(Shown("Lock1") || Shown("Lock2"));
-        Assert.True(Shown("Lock3"));
-        Assert.True(Find("Level2").GetComponent<Button>().interactable);
-        Assert.False(Find("Level3").GetComponent<Button>().interactable);
+        Assert.False(Shown("Lock2") || Shown("Lock3"));
+        Assert.True(Shown("Lock4"));
+        Assert.True(Find("Level1").GetComponent<Button>().interactable && Find("Level3").GetComponent<Button>().interactable);
+        Assert.False(Find("Level4").GetComponent<Button>().interactable);
         Do("key escape");
         Assert.Equal(1, Application.loadedLevel);
         Start(2);
+        Do("call EnvoirnmentSelection.Level 4", "call EnvoirnmentSelection.Play");
+        Assert.True(Printed("The button for EnvoirnmentSelection.Level 4 is not on screen"));
+        Assert.False(Shown("PlayButton") || Shown("Loading"));
         Do("call EnvoirnmentSelection.Level 2", "call EnvoirnmentSelection.Play", "key escape");
         Assert.True(Shown("PlayButton") && Shown("Loading"));
         Assert.True(Find("LoadingBar").GetComponent<Image>().fillAmount > 0);
@@ -153,13 +156,14 @@ public class MenuTests : Play
     {
         Start(2, ("CompletedLevels", 2));
         Do("call EnvoirnmentSelection.WatchVideoToUnlockLevel", "wait 2");
-        Assert.True(Shown("Lock3"));
+        Assert.True(Shown("Lock4"));
         Do("wait 1.1");
-        Assert.False(Shown("Lock3"));
+        Assert.False(Shown("Lock4"));
+        Assert.True(Find("Level4").GetComponent<Button>().interactable);
         Assert.Equal(3, PlayerPrefs.GetInt("CompletedLevels"));
         Do("call EnvoirnmentSelection.WatchVideoToUnlockLevel", "wait 3.1", "call EnvoirnmentSelection.WatchVideoToUnlockLevel", "wait 3.1");
         Assert.Equal(4, Global.compLevels);
-        Assert.True(Shown("Lock5"));
+        Assert.False(Shown("Lock5"));
         Start(2);
         Assert.False(Shown("WatchVideoButton"));
     }

@@ -44,7 +44,7 @@ namespace SWS
                 if (left <= d || i == waypoints.Length - 1)
                 {
                     transform.position = Vector3.MoveTowards(a, b, left);
-                    transform.LookAt(b);
+                    transform.LookAt(b + (b - a));
                     return;
                 }
                 left -= d;

@@ -56,6 +56,7 @@ namespace UnityEngine
         {
             foreach (var o in objects.Where(o => o.transform.parent == null && !o.keep).ToArray()) Destroy(o);
             loadedLevel = index;
+            RenderSettings.Reset();
             Build(Scenes[index].build);
         }
 
@@ -169,7 +170,8 @@ namespace UnityEngine
             foreach (var l in later.Where(l => l.due <= Time.unscaledTime).ToArray())
             {
                 later.Remove(l);
-                l.action();
+                try { l.action(); }
+                catch (Exception e) { Print("Exception: " + e); }
             }
             Send("LateUpdate");
             Send("OnGUI");

@@ -100,7 +100,10 @@ namespace UnityEngine
 
     public static class RenderSettings
     {
-        public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f);
+        static readonly Color sceneAmbient = new Color(0.2f, 0.2f, 0.2f);
+        public static Color ambientLight = sceneAmbient;
+        /// <summary>Each loaded scene brings its own lighting.</summary>
+        internal static void Reset() { ambientLight = sceneAmbient; }
     }
 
     public enum FullScreenMovieControlMode { CancelOnInput }
