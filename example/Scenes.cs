@@ -66,7 +66,6 @@ public static class Scenes
     static Button Button(string name, GameObject parent, float x = 0, float y = 0, string sprite = null, bool active = true, string tap = null)
     {
         var b = Image(name, parent, x, y, active, sprite).gameObject.AddComponent<Button>();
-        Taps.RemoveAll(t => t.button == null);
         if (tap != null) Taps.Add((b, tap));
         return b;
     }
