@@ -8,8 +8,8 @@ public class HrefManager : MonoBehaviour
 {
     public List<HyperLinkDetails> hyperLinkDetails = new List<HyperLinkDetails>();
 
-    // In start we added call back for click event
-    void Start()
+    // On every enable we add the call back for the click event, as OnDisable removes it
+    void OnEnable()
     {
         gameObject.GetComponent<UnityEngine.UI.Extensions.TextPic>().onHrefClick.AddListener(OnHrefClick);
     }

@@ -239,6 +239,7 @@ public class Manager : MonoBehaviour
         if (ConsoliAds.Instance.IsRewardedVideoAvailable(0))
         {
             // The handler unsubscribes itself, so one watched video resumes the level once.
+            ConsoliAds.onRewardedVideoAdCompletedEvent -= ResumeAfterVideo;
             ConsoliAds.onRewardedVideoAdCompletedEvent += ResumeAfterVideo;
             ConsoliAds.Instance.ShowRewardedVideo(0);
         }
@@ -253,9 +254,22 @@ public class Manager : MonoBehaviour
         ConsoliAds.onRewardedVideoAdCompletedEvent -= ResumeAfterVideo;
         ResumeLevel();
     }
+
+    void OnDestroy()
+    {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= ResumeAfterVideo;
+    }
     public void ResumeLevel()
     {
         LevelFailPenal.SetActive(false);
+        GPED = false;
+        // Undoes LevelFailProcessing's pause of every audio source and the music.
+        AudioSource[] audiosources = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+        for (int i = 0; i < audiosources.Length; i++)
+        {
+            audiosources[i].UnPause();
+        }
+        GamePlayMusic.UnPause();
         if (LevelNum != 9)
         {
             // Level 9 is skipped. Other levels get the resume message, with no error if nothing
@@ -333,7 +347,7 @@ public class Manager : MonoBehaviour
         PlayerPrefs.SetInt("Cash", Global.Cash);
         Time.timeScale = 0.0f;
         // Level 5 is treated as the last level, so there is no Next button on it.
-        if(Global.Level ==5)
+        if(LevelNum ==5)
         {
             nextLevelBtn.SetActive(false);
         }
@@ -346,14 +360,14 @@ public class Manager : MonoBehaviour
         {
             // Progress only moves forward; replaying an earlier level keeps the higher saved
             // count.
-            if (PlayerPrefs.GetInt("CompletedLevels") < Global.Level)
+            if (PlayerPrefs.GetInt("CompletedLevels") < LevelNum)
             {
-                PlayerPrefs.SetInt("CompletedLevels", Global.Level);
+                PlayerPrefs.SetInt("CompletedLevels", LevelNum);
             }
         }
         else
         {
-            PlayerPrefs.SetInt("CompletedLevels", Global.Level);
+            PlayerPrefs.SetInt("CompletedLevels", LevelNum);
         }
 
         if (Application.platform == RuntimePlatform.Android)
@@ -523,14 +537,14 @@ public class Manager : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("CompletedLevels"))
         {
-            if (PlayerPrefs.GetInt("CompletedLevels") < Global.Level)
+            if (PlayerPrefs.GetInt("CompletedLevels") < LevelNum)
             {
-                PlayerPrefs.SetInt("CompletedLevels", Global.Level);
+                PlayerPrefs.SetInt("CompletedLevels", LevelNum);
             }
         }
         else
         {
-            PlayerPrefs.SetInt("CompletedLevels", Global.Level);
+            PlayerPrefs.SetInt("CompletedLevels", LevelNum);
         }
 
         // Level 10 goes back to the main menu instead of moving forward.

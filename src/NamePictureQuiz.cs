@@ -145,6 +145,7 @@ public class NamePictureQuiz : MonoBehaviour
         {
             // Subscribed just before the ad is shown; AddVideoReward unsubscribes, so each ad
             // grants one reward.
+            ConsoliAds.onRewardedVideoAdCompletedEvent -= AddVideoReward;
             ConsoliAds.onRewardedVideoAdCompletedEvent += AddVideoReward;
             ConsoliAds.Instance.ShowRewardedVideo(0);
         }
@@ -162,6 +163,11 @@ public class NamePictureQuiz : MonoBehaviour
         hintCountTxt.text = NumOfHints.ToString();
         hintBtn.SetActive(true);
         videoBtn.SetActive(false);
+    }
+
+    void OnDestroy()
+    {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= AddVideoReward;
     }
 }
 

@@ -125,6 +125,7 @@ public class Puzzle : MonoBehaviour
         {
             // Subscribed just before the ad is shown; AddVideoReward unsubscribes, so one
             // completed ad grants one reward.
+            ConsoliAds.onRewardedVideoAdCompletedEvent -= AddVideoReward;
             ConsoliAds.onRewardedVideoAdCompletedEvent += AddVideoReward;
             ConsoliAds.Instance.ShowRewardedVideo(0);
         }
@@ -142,5 +143,10 @@ public class Puzzle : MonoBehaviour
         hintCountTxt.text = NumOfHints.ToString();
         hintBtn.SetActive(true);
         videoBtn.SetActive(false);
+    }
+
+    void OnDestroy()
+    {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= AddVideoReward;
     }
 }

@@ -31,9 +31,9 @@ public class WanderingKids : MonoBehaviour
             }
             Debug.Log(agent.remainingDistance);
 
-            // The next destination is set once the remaining distance drops below the stopping
-            // distance.
-            yield return new WaitUntil(()=>agent.remainingDistance < agent.stoppingDistance); 
+            // The next destination is set once the path is ready and the remaining distance is
+            // within the stopping distance.
+            yield return new WaitUntil(()=>!agent.pathPending && agent.remainingDistance <= agent.stoppingDistance); 
         }
     }
 }

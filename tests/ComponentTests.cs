@@ -40,7 +40,10 @@ public class ComponentTests : Play
         Engine.Frame();
         text.onHrefClick.Invoke("site");
         text.onHrefClick.Invoke("shop");
-        Assert.Equal(new[] { "Click on the site", "OpenURL https://a.example", "Click on the shop" }, Engine.Printed);
+        text.gameObject.SetActive(false);
+        text.gameObject.SetActive(true);
+        text.onHrefClick.Invoke("site");
+        Assert.Equal(new[] { "Click on the site", "OpenURL https://a.example", "Click on the shop", "Click on the site", "OpenURL https://a.example" }, Engine.Printed);
     }
 
     [Fact]
@@ -81,8 +84,10 @@ public class ComponentTests : Play
         Assert.Equal(180, demo.transform.localEulerAngles.y);
     }
 
-    [Fact]
-    public void WanderingKidVisitsItsTargetsInOrderAndWraps()
+    [Theory]
+    [InlineData(0.5f)]
+    [InlineData(0f)]
+    public void WanderingKidVisitsItsTargetsInOrderAndWraps(float stoppingDistance)
     {
         GameObject kid = null;
         Engine.Build(() =>
@@ -90,7 +95,7 @@ public class ComponentTests : Play
             kid = Obj("Kid");
             var agent = kid.AddComponent<NavMeshAgent>();
             agent.speed = 5;
-            agent.stoppingDistance = 0.5f;
+            agent.stoppingDistance = stoppingDistance;
             kid.AddComponent<WanderingKids>().targets = new[] { Obj("T1", 0, 0, 5).transform, Obj("T2", 5, 0, 5).transform };
         });
         var stops = new[] { new Vector3(0, 0, 5), new Vector3(5, 0, 5) };

@@ -165,6 +165,7 @@ public class LevelTests : Play
         Assert.True(Shown("VidNotPanel"));
         Do("wait 1");
         Assert.False(Shown("VidNotPanel"));
+        Do("call Manager.LevelFailed 0", "wait 0.5", "call Manager.WatchVideoToResume", "call Manager.RestartLCLF", "wait 3.1");
     }
 
     [Fact]

@@ -59,6 +59,7 @@ public class TaskTests : Play
         Assert.Equal("2", Text("HintCount"));
         Assert.True(Shown("HintButton"));
         Assert.False(Shown("HintVideoButton"));
+        Do("call NamePictureQuiz.ShowHint", "call NamePictureQuiz.ShowHint", "call NamePictureQuiz.WatchVideoToGetHints", "call Manager.MainMenu", "wait 3.1");
     }
 
     [Fact]
@@ -133,6 +134,7 @@ public class TaskTests : Play
         Do("call Puzzle.WatchVideoToGetHints", "wait 3.1");
         Assert.Equal("2", Text("PuzzleHintCount"));
         Assert.True(Shown("PuzzleHintButton"));
+        Do("call Puzzle.ShowHint", "call Puzzle.ShowHint", "call Puzzle.WatchVideoToGetHints", "call Manager.MainMenu", "wait 3.1");
     }
 
     [Fact]

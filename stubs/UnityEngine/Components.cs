@@ -131,6 +131,8 @@ namespace UnityEngine.AI
         public float speed = 3.5f, stoppingDistance;
         Vector3 destination;
         bool hasPath;
+        // A path is found at once, so it is never pending.
+        public bool pathPending { get { return false; } }
         public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0; } }
         public bool SetDestination(Vector3 target)
         {

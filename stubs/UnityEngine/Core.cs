@@ -39,6 +39,11 @@ namespace UnityEngine
         }
     }
 
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
@@ -65,6 +70,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            if (destroyed) throw new MissingReferenceException("The GameObject " + name + " has been destroyed but you are still trying to access it.");
             if (self == value) return;
             bool was = activeInHierarchy;
             self = value;

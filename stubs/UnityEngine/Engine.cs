@@ -75,6 +75,7 @@ namespace UnityEngine
             if (root.activeInHierarchy) Activation(root, false);
             foreach (var t in All(root.transform))
             {
+                foreach (var b in t.gameObject.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToArray()) Call(b, "OnDestroy");
                 t.gameObject.destroyed = true;
                 foreach (var c in t.gameObject.components) c.destroyed = true;
                 objects.Remove(t.gameObject);
